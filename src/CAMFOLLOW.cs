@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class CAMFOLLOW : MonoBehaviour
+{
+    public static CAMFOLLOW inst;
+    public bool ballfollow = true;
+      public Transform target;
+      public Transform cup;
+   [SerializeField]  Vector3 offset;
+   [SerializeField] Vector3 cupofset;
+    public float speed =1;
+
+    void Awake()
+    {
+        inst = this;
+    }
+    void Start()
+    {
+        Camera.main.fieldOfView = 80;
+        // The offset is captured once from the scene layout; only its y and z are used.
+        offset = transform.position - target.transform.position;
+
+        cup = FindObjectOfType<FINISH>().gameObject.transform;
+
+    }
+     void LateUpdate()
+   {
+   }
+    // Update is called once per frame
+    void Update()
+    {
+       
+		if(ballfollow)
+		{ 
+		     Vector3 pos = target.transform.position+offset;
+              // Moves a speed*deltaTime share of the gap each frame: at speed 1 and 60 fps, about
+              // 1/60. x stays 0 and z stays offset.z.
+              Vector3 ba = Vector3.Lerp(transform.position,pos, speed*Time.deltaTime);
+              transform.position = new Vector3(0,ba.y,offset.z);
+		}
+        else
+		{ Vector3 finsh = cup.transform.position + new Vector3(0,5,0);
+		       Vector3 ball = Vector3.Lerp(transform.position,finsh,speed*Time.deltaTime);
+		       transform.position = new Vector3(0,ball.y,offset.z);
+
+		}
+		
+    }
+}
