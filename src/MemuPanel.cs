@@ -17,6 +17,7 @@ public class MemuPanel : MonoBehaviour
 
     private void OnYinsiBtnClick()
     {
+        CSharpCallAndroid.Instance.ShowPrivacy();
     }
 
     private void OnPlayBtnClick()

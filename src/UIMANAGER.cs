@@ -94,9 +94,9 @@ public class UIMANAGER : MonoBehaviour
    {  CSharpCallAndroid.Instance.ShowNextAd();
    
        ontwicee();
-       // Below 19, loads build index LEVEL+1; otherwise a random index from 3 to 17.
-       if(PlayerPrefs.GetInt("LEVEL")<19)
-      { SceneManager.LoadScene(PlayerPrefs.GetInt("LEVEL")+1);}
+       // LC has already advanced LEVEL: up to 19, loads build index LEVEL, as Play does; beyond, a random index from 3 to 17.
+       if(PlayerPrefs.GetInt("LEVEL")<=19)
+      { SceneManager.LoadScene(PlayerPrefs.GetInt("LEVEL"));}
       else
       {
           SceneManager.LoadScene(Random.Range(3,18));
