@@ -3,13 +3,13 @@ using UnityEngine;
 
 public class AdManager : MonoBehaviour
 {
-    public static AdManager instance;
-    void Awake()
-    {
-        instance = this;
-    }
-    public void showInterstitial()
-    {
-        Debug.Log("AdManager shows an interstitial (showInterstitial)");
-    }
+	public static AdManager instance;
+	void Awake()
+	{
+		instance = this;
+	}
+	public void showInterstitial()
+	{
+		Debug.Log("AdManager shows an interstitial (showInterstitial)");
+	}
 }

@@ -6,17 +6,17 @@ using UnityEngine.UI;
 
 namespace DG.Tweening
 {
-    public static class DOTweenModuleUI
-    {
-        public static void DOFade(this Image target, float endValue, float duration)
-        {
-            float from = target.color.a, start = Engine.time;
-            Engine.tweens.Add(() =>
-            {
-                float share = Math.Min(1, (Engine.time - start) / duration);
-                target.color.a = from + (endValue - from) * share;
-                return share >= 1;
-            });
-        }
-    }
+	public static class DOTweenModuleUI
+	{
+		public static void DOFade(this Image target, float endValue, float duration)
+		{
+			float from = target.color.a, start = Engine.time;
+			Engine.tweens.Add(() =>
+			{
+				float share = Math.Min(1, (Engine.time - start) / duration);
+				target.color.a = from + (endValue - from) * share;
+				return share >= 1;
+			});
+		}
+	}
 }
