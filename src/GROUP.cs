@@ -43,6 +43,7 @@ public class GROUP : MonoBehaviour
 	  {
 		  // Contact with a free ball makes this group dynamic.
 		  GetComponent<Rigidbody>().isKinematic = false;
+            if(collision.gameObject.GetComponent<BALL>()==null)
             collision.gameObject.AddComponent<BALL>();
             collision.gameObject.tag="BALLS";
 	  }

@@ -162,6 +162,7 @@ public class JobTests
 		Run("click 10 20", "wait 1.1");
 		Assert.False(groups[0].GetComponent<Rigidbody>().isKinematic);
 		Assert.True(groups[1].GetComponent<MeshRenderer>().enabled);
+		Assert.Equal(gamemanager.inst.colrdballs.Distinct(), gamemanager.inst.colrdballs);
 		Run("wait 1");
 		Assert.All(groups, g => Assert.False(g.GetComponent<MeshRenderer>().enabled || g.GetComponent<SphereCollider>().enabled ||
 			g.GetComponent<GROUP>().ball.Any(b => !b.activeInHierarchy || b.GetComponent<Rigidbody>().isKinematic)));
