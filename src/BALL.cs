@@ -45,7 +45,7 @@ public class BALL : MonoBehaviour
 			if(other.GetComponent<Rigidbody>()!=null)
 			{		other.GetComponent<Rigidbody>().isKinematic = false;}
 				// The freed ball gets its own BALL, so it frees whatever it touches in turn.
-				other.gameObject.gameObject.AddComponent<BALL>();
+				other.gameObject.AddComponent<BALL>();
 				other.gameObject.tag="BALLS";
 		}
 		if(other.gameObject.tag == "spike")

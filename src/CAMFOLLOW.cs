@@ -18,9 +18,9 @@ public class CAMFOLLOW : MonoBehaviour
     {
         Camera.main.fieldOfView = 80;
         // The offset is captured once from the scene layout; only its y and z are used.
-        offset = transform.position - target.transform.position;
+        offset = transform.position - target.position;
 
-        cup = FindObjectOfType<FINISH>().gameObject.transform;
+        cup = FindObjectOfType<FINISH>().transform;
 
     }
      void LateUpdate()
@@ -32,14 +32,14 @@ public class CAMFOLLOW : MonoBehaviour
        
 		if(ballfollow)
 		{ 
-		     Vector3 pos = target.transform.position+offset;
+		     Vector3 pos = target.position+offset;
               // Moves a speed*deltaTime share of the gap each frame: at speed 1 and 60 fps, about
               // 1/60. x stays 0 and z stays offset.z.
               Vector3 ba = Vector3.Lerp(transform.position,pos, speed*Time.deltaTime);
               transform.position = new Vector3(0,ba.y,offset.z);
 		}
         else
-		{ Vector3 finsh = cup.transform.position + new Vector3(0,5,0);
+		{ Vector3 finsh = cup.position + new Vector3(0,5,0);
 		       Vector3 ball = Vector3.Lerp(transform.position,finsh,speed*Time.deltaTime);
 		       transform.position = new Vector3(0,ball.y,offset.z);
 

@@ -34,7 +34,7 @@ public class GROUP : MonoBehaviour
 	    GetComponent<SphereCollider>().enabled = false;
         for (int i = 0; i < ball.Count; i++)
         {
-            ball[i].gameObject.SetActive(true);
+            ball[i].SetActive(true);
             ball[i].GetComponent<Rigidbody>().isKinematic = false;
 		    
         }

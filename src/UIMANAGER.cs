@@ -70,7 +70,7 @@ public class UIMANAGER : MonoBehaviour
 	   PE.SetActive(true);
 
         // Tweens the panel Image alpha to 0.8 over 2 seconds.
-        LCPANEL.gameObject.GetComponent<Image>().DOFade(0.8f,2f);
+        LCPANEL.GetComponent<Image>().DOFade(0.8f,2f);
         LCPANEL.SetActive(true);
 	   if(gamemanager.inst.canvas!=null)
 	   {
@@ -83,7 +83,7 @@ public class UIMANAGER : MonoBehaviour
 	   if(!LCPANEL.activeInHierarchy)
 	   {
 		   levelno.enabled =false;
-        LFPANEL.gameObject.GetComponent<Image>().DOFade(0.8f,2f);
+        LFPANEL.GetComponent<Image>().DOFade(0.8f,2f);
         LFPANEL.SetActive(true);
 	   if(gamemanager.inst.canvas!=null)
 	   {
@@ -121,7 +121,7 @@ public class UIMANAGER : MonoBehaviour
         // and sprites must not be empty.
         Transform mainLight = GameObject.Find("LightRays2D").transform;
         GameObject go = new GameObject("Go");
-        go.transform.position = mainLight.transform.position;
+        go.transform.position = mainLight.position;
         var sr = go.AddComponent<SpriteRenderer>();
         sr.sprite = sprites[Random.Range(0, sprites.Length)];
         go.transform.localScale = new Vector3(2, 2, 2);

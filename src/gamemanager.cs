@@ -47,9 +47,9 @@ public class gamemanager : MonoBehaviour
     void Update()
     {colrdballs = colrdballs.OrderBy(go=>go.transform.position.y).ToList();
      if(CAMFOLLOW.inst)
-      {if(colrdballs.Count > 0 && colrdballs[0].gameObject != null)
+      {if(colrdballs.Count > 0 && colrdballs[0] != null)
         {
-               CAMFOLLOW.inst.target = colrdballs[0].gameObject.transform; 
+               CAMFOLLOW.inst.target = colrdballs[0].transform; 
         
 
     }} 
