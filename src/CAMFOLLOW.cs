@@ -35,13 +35,13 @@ public class CAMFOLLOW : MonoBehaviour
 		     Vector3 pos = target.position+offset;
               // Moves a speed*deltaTime share of the gap each frame: at speed 1 and 60 fps, about
               // 1/60. x stays 0 and z stays offset.z.
-              Vector3 ba = Vector3.Lerp(transform.position,pos, speed*Time.deltaTime);
-              transform.position = new Vector3(0,ba.y,offset.z);
+              Vector3 step = Vector3.Lerp(transform.position,pos, speed*Time.deltaTime);
+              transform.position = new Vector3(0,step.y,offset.z);
 		}
         else
-		{ Vector3 finsh = cup.position + new Vector3(0,5,0);
-		       Vector3 ball = Vector3.Lerp(transform.position,finsh,speed*Time.deltaTime);
-		       transform.position = new Vector3(0,ball.y,offset.z);
+		{ Vector3 pos = cup.position + new Vector3(0,5,0);
+		       Vector3 step = Vector3.Lerp(transform.position,pos,speed*Time.deltaTime);
+		       transform.position = new Vector3(0,step.y,offset.z);
 
 		}
 		

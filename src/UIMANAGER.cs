@@ -23,7 +23,7 @@ public class UIMANAGER : MonoBehaviour
     public Sprite[] sprites;
     private Button backHomeBtn;
 
-    private Button resrtBtn;
+    private Button resetBtn;
     void Start()
     {inst = this;
         AS = GetComponent<AudioSource>();
@@ -38,9 +38,9 @@ public class UIMANAGER : MonoBehaviour
               levelno.text = "关卡 "+no;
 
         backHomeBtn = transform.Find("BackHomeBtn").GetComponent<Button>();
-        resrtBtn = transform.Find("ResetBtn").GetComponent<Button>();
+        resetBtn = transform.Find("ResetBtn").GetComponent<Button>();
         backHomeBtn.onClick.AddListener(OnBackHomeBtnClick);
-        resrtBtn.onClick.AddListener(OnResetBtnClick);
+        resetBtn.onClick.AddListener(OnResetBtnClick);
         CreateSprite();
     }
 
@@ -93,7 +93,7 @@ public class UIMANAGER : MonoBehaviour
    public void next()
    {  CSharpCallAndroid.Instance.ShowNextAd();
    
-       ontwicee();
+       ShowInterstitial();
        // LC has already advanced LEVEL: up to 19, loads build index LEVEL, as Play does; beyond, a random index from 3 to 17.
        if(PlayerPrefs.GetInt("LEVEL")<=19)
       { SceneManager.LoadScene(PlayerPrefs.GetInt("LEVEL"));}
@@ -104,12 +104,12 @@ public class UIMANAGER : MonoBehaviour
    }
    public void RETRY()
    {
-       ontwicee();
+       ShowInterstitial();
      SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
        
 
    }
-    private void ontwicee()
+    private void ShowInterstitial()
      {
 		  // Skipped when no AdManager instance exists.
 		  if (AdManager.instance)

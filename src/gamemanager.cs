@@ -18,10 +18,10 @@ public class gamemanager : MonoBehaviour
      void Awake()
     { inst = this;
         // Only UNBALLS present when the scene loads are collected.
-        GameObject[] AA = GameObject.FindGameObjectsWithTag("UNBALLS");
-        foreach(GameObject AAA in AA)
+        GameObject[] unballs = GameObject.FindGameObjectsWithTag("UNBALLS");
+        foreach(GameObject unball in unballs)
         {
-            balls.Add(AAA);
+            balls.Add(unball);
         }
     }
     int i;
