@@ -1,4 +1,4 @@
-// The jobs of the game, driven through the example's host and scenes as a player would. The engine state is
+// What the game does, driven through the example's host and scenes as a player would. The engine state is
 // static, so the tests of this one class run one at a time.
 using System;
 using System.IO;
@@ -8,11 +8,11 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class JobTests
+public class GameTests
 {
 	readonly StringWriter output = new StringWriter();
 
-	public JobTests()
+	public GameTests()
 	{
 		Console.SetOut(output);
 		PlayerPrefs.DeleteAll();
